@@ -1,0 +1,5 @@
+namespace MeRcon.game {
+    public interface IChangeSubItem {
+        void changeSubItem(int index, string value);
+    }
+}

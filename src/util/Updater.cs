@@ -1,0 +1,76 @@
+using System;
+using System.Windows.Forms;
+using System.Xml;
+using System.Reflection;
+
+namespace MeRcon.util
+{
+    class Updater
+    {
+        private string updatexml = "http://updates.example/mercon/app_update.xml";
+
+        public static int checkForNewVersion(ref string url, ref Version version)
+        {
+            Updater u = new Updater();
+
+            Version newVersion = null;
+            version = Assembly.GetExecutingAssembly().GetName().Version;
+            u.readUpdateXML(ref newVersion, ref url);
+            if (newVersion != null && version.CompareTo(newVersion) < 0)
+                return 1;
+            else if (newVersion == null)
+                return -1; // error in fetching update file
+            else
+                return 0;
+        }
+
+        public void readUpdateXML(ref Version newVersion, ref string url)
+        {
+            XmlTextReader reader = null;
+            try
+            {
+                reader = new XmlTextReader(updatexml);
+                reader.XmlResolver = null;
+                reader.MoveToContent();
+                string elementName = "";
+                if ((reader.NodeType == XmlNodeType.Element) && (reader.Name == Application.ProductName))
+                {
+                    while (reader.Read())
+                    {
+                        if (reader.NodeType == XmlNodeType.Element)
+                        {
+                            elementName = reader.Name;
+                        }
+                        else
+                        {
+                            if ((reader.NodeType == XmlNodeType.Text) && (reader.HasValue))
+                            {
+                                switch (elementName)
+                                {
+                                    case "version":
+                                        newVersion = new Version(reader.Value);
+                                        break;
+                                    case "url":
+                                        if (!Environment.Is64BitOperatingSystem)
+                                            url = reader.Value;
+                                        break;
+                                    case "url2":
+                                        if (Environment.Is64BitOperatingSystem)
+                                            url = reader.Value;
+                                        break;
+                                    default:
+                                        break;
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
+            }
+        }
+    }
+}
