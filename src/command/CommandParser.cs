@@ -234,6 +234,88 @@ namespace MeRcon.command
             return outputlist;
         }
         /// <summary>
+        /// Lays out a status reply in columns: each row's fields are padded to the longest value of
+        /// their column since the header, and the name is shown in its colours.
+        /// </summary>
+        private OutputList<OutputData> outputStatusV2(String output)
+        {
+            OutputList<OutputData> outputlist = new OutputList<OutputData>();
+            Preferences pref = PreferencesHandler.getPreferences;
+            String[] output_lines = output.Split(new string[] { "\n" }, StringSplitOptions.None);
+            if (lastline != null)
+            {
+                output_lines[0] = lastline + output_lines[0];
+                lastline = null;
+            }
+            // The unfinished last line waits in lastline for the next chunk.
+            if (!output.EndsWith("\n"))
+                lastline = output_lines[output_lines.Length - 1];
+
+            // First the column widths of every row in this chunk, so that the header and the row
+            // of dashes are written as wide as the rows that follow them.
+            List<String> lines = new List<String>();
+            List<RconStatus> rows = new List<RconStatus>();
+            for (int i = 0; i < output_lines.Length - 1; i++)
+            {
+                if (output_lines[i] == "")
+                    continue;
+                String line = PlayerListView.replaceDoubleColors(output_lines[i]);
+                String[] parts = line.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
+                RconStatus row = null;
+                if (parts.Length >= 9)
+                {
+                    // The name is every field between the guid and the last four.
+                    row = new RconStatus(parts[0], parts[1], parts[2], parts[3], String.Join(" ", parts, 4, parts.Length - 8),
+                        parts[parts.Length - 4], parts[parts.Length - 3], parts[parts.Length - 2], parts[parts.Length - 1]);
+                    // The header starts a new reply, so the column widths start again.
+                    if (row.Num == "num")
+                        maxlength = new int[9];
+                    if (pref.MaxPlayerStatusName != -1 && row.Name.Length > pref.MaxPlayerStatusName)
+                        row.Name = row.Name.Substring(0, pref.MaxPlayerStatusName);
+                    String[] fields = row.toArray();
+                    for (int j = 0; j < fields.Length; j++)
+                        maxlength[j] = Math.Max(maxlength[j], fields[j].Length);
+                }
+                lines.Add(line);
+                rows.Add(row);
+            }
+
+            for (int i = 0; i < lines.Count; i++)
+            {
+                if (rows[i] == null)
+                {
+                    outputlist.Add(new OutputData(lines[i] + "\n"));
+                    continue;
+                }
+                String[] fields = rows[i].toArray();
+                bool dashes = rows[i].Num.Trim('-') == "";
+                String text = "";
+                for (int j = 0; j < fields.Length; j++)
+                {
+                    if (dashes)
+                        fields[j] = addAmountChars("-", maxlength[j]);
+                    else if (j == 4 && pref.ColorlessStatus)
+                        fields[j] = PlayerListView.getTextWithoutColors(fields[j]);
+                    String pad = addAmountChars(" ", maxlength[j] - fields[j].Length) + (j < fields.Length - 1 ? " " : "\n");
+                    if (j == 4 && !dashes && !pref.ColorlessStatus)
+                    {
+                        // The removed colour codes come back as spaces, so the name keeps its width.
+                        outputlist.Add(new OutputData(text));
+                        text = "";
+                        List<OutputData> name = PlayerListView.extractColorsFromName(fields[j], true);
+                        name[name.Count - 1].Text += pad;
+                        foreach (OutputData od in name)
+                            outputlist.Add(od);
+                    }
+                    else
+                        text += fields[j] + pad;
+                }
+                outputlist.Add(new OutputData(text));
+            }
+            return outputlist;
+        }
+
+        /// <summary>
         /// Repeats s amount times. Zero or a negative amount gives an empty string.
         /// </summary>
         private String addAmountChars(String s, int amount)
