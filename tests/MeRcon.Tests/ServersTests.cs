@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -81,17 +83,89 @@ namespace MeRcon.Tests
         }
 
         [Fact]
+        public void savedServersAreReadBackWhole()
+        {
+            ServerHandler handler = new ServerHandler();
+            handler.addServer("Alpha", "127.0.0.1", 28960, "secret", false);
+            handler.addServer("Bravo", "localhost", 28961, "", true);
+            List<Server> servers = new ServerHandler().loadServers();
+            Assert.Equal(new[] { "Bravo", "Alpha" }, servers.Select(s => s.Name).ToArray());
+            Assert.Equal(new[] { "localhost:28961", "127.0.0.1:28960" }, servers.Select(s => s.Address).ToArray());
+            Assert.Equal(new[] { "", "secret" }, servers.Select(s => s.Password).ToArray());
+            Assert.Equal(new[] { true, false }, servers.Select(s => s.isDefault).ToArray());
+        }
+
+        [Fact]
+        public void serverListOpensOnTheDefaultServerAndCountsItsConnections()
+        {
+            ServerHandler handler = new ServerHandler();
+            handler.addServer("Alpha", "127.0.0.1", 28960, "secret", false);
+            handler.addServer("Bravo", "127.0.0.1", 9, "pw", true);
+            Servers servers = new Servers();
+            servers.Show();
+            ComboBox name = TestEnv.find<ComboBox>(servers, "serverBox");
+            Assert.Equal(new object[] { "Bravo", "Alpha" }, name.Items.Cast<object>().ToArray());
+            Assert.Equal("Bravo", name.Text);
+            Assert.Equal("9", TestEnv.find<TextBox>(servers, "portBox").Text);
+            name.Text = "Alpha";
+            Assert.Equal("28960", TestEnv.find<TextBox>(servers, "portBox").Text);
+            Assert.Equal("secret", TestEnv.find<TextBox>(servers, "passwordBox").Text);
+
+            TestEnv.find<Button>(servers, "connectButton").PerformClick();
+            Commands commands = (Commands)Application.OpenForms.Cast<Form>().First(f => f is Commands);
+            Assert.False(servers.Visible);
+            Server alpha = new ServerHandler().loadServers().Find(s => s.Name == "Alpha");
+            Assert.Equal(1, alpha.Used);
+            Assert.NotEqual(DateTime.MinValue, alpha.LastUsed);
+
+            // Disconnect goes back to the server list, Exit closes both windows.
+            TestEnv.menu(commands, "disconnectToolStripMenuItem").PerformClick();
+            Assert.True(servers.Visible);
+            Assert.False(commands.Visible);
+            TestEnv.find<Button>(servers, "connectButton").PerformClick();
+            commands = (Commands)Application.OpenForms.Cast<Form>().First(f => f is Commands);
+            TestEnv.menu(commands, "exitToolStripMenuItem").PerformClick();
+            Assert.True(servers.IsDisposed);
+        }
+
+        private static Process start(string config, string arguments)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MeRcon.exe") + "\" " + arguments);
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            info.EnvironmentVariables["XDG_CONFIG_HOME"] = config;
+            return Process.Start(info);
+        }
+
+        [Fact]
         public void programStartsAndCreatesItsFolder()
         {
             string config = Path.Combine(Path.GetTempPath(), "mercon-start-" + Guid.NewGuid().ToString("N"));
-            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MeRcon.exe") + "\"");
-            info.UseShellExecute = false;
-            info.EnvironmentVariables["XDG_CONFIG_HOME"] = config;
-            using (Process program = Process.Start(info))
+            using (Process program = start(config, ""))
             {
                 Assert.True(TestEnv.waitFor(() => Directory.Exists(Path.Combine(config, "MeRcon")), 20000));
                 Thread.Sleep(2000);
                 Assert.False(program.HasExited);
+                program.Kill();
+            }
+        }
+
+        [Fact]
+        public void programStartedWithASavedServersNameConnectsAtOnceAndShowsTheJumpList()
+        {
+            string config = Path.Combine(Path.GetTempPath(), "mercon-quick-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(config, "MeRcon"));
+            PreferencesHandler.getPreferences.ServersFile = Path.Combine(config, "MeRcon", "servers.dat");
+            new ServerHandler().addServer("Quick one", "127.0.0.1", 9, "pw", false);
+
+            StringBuilder output = new StringBuilder();
+            using (Process program = start(config, "\"Quick one\""))
+            {
+                program.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
+                program.BeginOutputReadLine();
+                string link = "    Quick one @ 127.0.0.1:9 \"Quick one\"\n";
+                string expected = "Latest\n" + link + "Most used\n" + link + "Recent\n" + link;
+                Assert.True(TestEnv.waitFor(() => { lock (output) return output.ToString().Replace("\r", "").Contains(expected); }, 20000), output.ToString());
                 program.Kill();
             }
         }
