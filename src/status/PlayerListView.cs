@@ -48,16 +48,16 @@ namespace MeRcon.status
                 return;
             }
             e.DrawBackground();
-            // Each coloured piece is drawn right after the one before it.
-            int x = e.Bounds.X;
+            // Each coloured piece is drawn right after the one before it, its spaces included.
+            StringFormat format = new StringFormat(StringFormat.GenericTypographic);
+            format.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces | StringFormatFlags.NoWrap;
+            float x = e.Bounds.X;
+            float y = e.Bounds.Y + (e.Bounds.Height - this.Font.GetHeight(e.Graphics)) / 2;
             foreach (OutputData od in extractColorsFromName(e.Item.Name, false))
             {
-                Rectangle bounds = new Rectangle(x, e.Bounds.Y, e.Bounds.Right - x, e.Bounds.Height);
-                TextRenderer.DrawText(e.Graphics, od.Text, this.Font, bounds, od.Color,
-                    TextFormatFlags.NoPadding | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
-                x += TextRenderer.MeasureText(e.Graphics, od.Text, this.Font, bounds.Size, TextFormatFlags.NoPadding).Width;
-                if (x >= e.Bounds.Right)
-                    break;
+                using (Brush brush = new SolidBrush(od.Color))
+                    e.Graphics.DrawString(od.Text, this.Font, brush, x, y, format);
+                x += e.Graphics.MeasureString(od.Text, this.Font, e.Bounds.Width, format).Width;
             }
         }
 

@@ -64,8 +64,24 @@ namespace MeRcon.Tests
             find<TextBox>(servers, "passwordBox").Text = pass;
             find<Button>(servers, "connectButton").PerformClick();
             Commands commands = null;
-            waitFor(() => (commands = openForms().Find(f => f is Commands) as Commands) != null && commands.Visible);
+            waitFor(() => (commands = openForms().FindLast(f => f is Commands) as Commands) != null && commands.Visible);
             return commands;
+        }
+
+        /// <summary>
+        /// Raises a control's event as the user's key or click does, through its On method.
+        /// </summary>
+        public static void raise(Control control, string method, EventArgs args)
+        {
+            control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { args });
+        }
+
+        /// <summary>
+        /// Pumps the window messages for a while, such as the 1 s that must pass between commands.
+        /// </summary>
+        public static void pause(int ms)
+        {
+            waitFor(() => false, ms);
         }
 
         /// <summary>
@@ -85,29 +101,42 @@ namespace MeRcon.Tests
         }
 
         /// <summary>
-        /// Clicks the named buttons, one for each message box that opens next, and keeps the text
-        /// of each box in Messages.
+        /// Answers the dialogs that open next, one answer each: a message box gets the button of
+        /// that name clicked, and its text kept in Messages; another dialog (a file dialog, or
+        /// ChangeSubItem) gets the answer typed into its box, and its Save, Open or Change clicked.
         /// </summary>
-        public static void answer(params string[] buttons)
+        public static void answer(params string[] answers)
         {
             Messages.Clear();
-            Queue<string> queue = new Queue<string>(buttons);
+            Queue<string> queue = new Queue<string>(answers);
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 100;
             timer.Tick += (s, e) =>
             {
-                foreach (Form form in openForms())
+                Form dialog = openForms().Find(f => f.Modal && f.Visible);
+                if (dialog == null || queue.Count == 0)
+                    return;
+                string text = queue.Dequeue();
+                if (dialog.GetType().Name == "MessageBoxForm")
                 {
-                    if (form.GetType().Name != "MessageBoxForm" || !form.Visible || queue.Count == 0)
-                        continue;
                     // Mono draws the message box text itself and keeps it in this field.
-                    FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    Messages.Add(text != null ? (string)text.GetValue(form) : form.Text);
-                    string button = queue.Dequeue();
-                    foreach (Control c in form.Controls)
-                        if (c is Button && c.Text == button)
-                            ((Button)c).PerformClick();
+                    Messages.Add((string)dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog));
                 }
+                else
+                {
+                    foreach (Control c in dialog.Controls)
+                        if (c is TextBox || (c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown))
+                        {
+                            c.Text = text;
+                            break;
+                        }
+                }
+                foreach (Control c in dialog.Controls)
+                    if (c is Button && (c.Text == text || c.Text == "Save" || c.Text == "Open" || c.Text == "Change"))
+                    {
+                        ((Button)c).PerformClick();
+                        break;
+                    }
                 if (queue.Count == 0)
                     timer.Stop();
             };
