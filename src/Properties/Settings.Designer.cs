@@ -12,5 +12,14 @@ namespace MeRcon.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://updates.example/mercon/app_update.xml")]
+        public string UpdateXml {
+            get {
+                return ((string)(this["UpdateXml"]));
+            }
+        }
     }
 }

@@ -7,7 +7,7 @@ namespace MeRcon.util
 {
     class Updater
     {
-        private string updatexml = "http://updates.example/mercon/app_update.xml";
+        private string updatexml = MeRcon.Properties.Settings.Default.UpdateXml;
 
         public static int checkForNewVersion(ref string url, ref Version version)
         {
