@@ -180,6 +180,7 @@ namespace MeRcon.game
                 {
                     handler.removeGame(item.Text, item.SubItems[2].Text);
                 }
+                fillView();
             }
         }
 
