@@ -21,7 +21,6 @@ namespace MeRcon.status
         {
             this.OwnerDraw = true;
             this.DrawColumnHeader += new DrawListViewColumnHeaderEventHandler(this.drawColumnHeader);
-            this.DrawItem += new DrawListViewItemEventHandler(this.drawItem);
             this.DrawSubItem += new DrawListViewSubItemEventHandler(this.drawSubItem);
         }
 
@@ -33,11 +32,6 @@ namespace MeRcon.status
         private void drawColumnHeader(object sender, DrawListViewColumnHeaderEventArgs e)
         {
             e.DrawDefault = true;
-        }
-
-        private void drawItem(object sender, DrawListViewItemEventArgs e)
-        {
-            // The cells are drawn one by one in drawSubItem.
         }
 
         private void drawSubItem(object sender, DrawListViewSubItemEventArgs e)

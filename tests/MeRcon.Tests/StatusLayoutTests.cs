@@ -44,6 +44,28 @@ namespace MeRcon.Tests
         }
 
         [Fact]
+        public void statusNamesAreCutToTheMaxLengthAndColourlessWhenSet()
+        {
+            Preferences pref = PreferencesHandler.getPreferences;
+            pref.MaxPlayerStatusName = 15;
+            pref.ColorlessStatus = true;
+            Commands commands = TestEnv.connect("127.0.0.1", 9, "pw");
+            RichTextBox box = TestEnv.find<RichTextBox>(commands, "richTextBox");
+            Assert.True(TestEnv.waitFor(() => box.Text.Contains("> status")));
+            new CommandParser(commands).parseOutput("\xFF\xFF\xFF\xFFprint\nnum score ping guid name lastmsg address qport rate\n"
+                + "--- ----- ---- ---- ---- ------- ------- ----- -----\n"
+                + "  0 1 2 abc ^1A very long name 0 1.2.3.4:5 6 7\n", "status");
+            pref.MaxPlayerStatusName = -1;
+            pref.ColorlessStatus = false;
+
+            // The name is cut to 15 characters with its colour code, then shown without it.
+            Assert.True(TestEnv.waitFor(() => box.Text.EndsWith("\n0   1     2    abc  A very long n   0       1.2.3.4:5 6     7    \n")), box.Text);
+            box.Select(box.Text.IndexOf("A very"), 1);
+            Assert.NotEqual(Color.Red, box.SelectionColor);
+            TestEnv.menu(commands, "exitToolStripMenuItem").PerformClick();
+        }
+
+        [Fact]
         public void colourCodesSplitTheTextIntoColouredPieces()
         {
             Assert.Equal("^2Sam ^^x", PlayerListView.replaceDoubleColors("^^12Sam ^^x"));
