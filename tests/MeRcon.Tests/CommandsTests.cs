@@ -235,7 +235,7 @@ namespace MeRcon.Tests
         }
 
         [Fact]
-        public void viewLogHandsTheServersLogFileToTheSystem()
+        public void viewLogSaysWhenTheLogCannotBeOpened()
         {
             Commands commands = open();
             // Mono opens no document through Process.Start, so here the attempt ends in the message.
