@@ -43,15 +43,17 @@ namespace MeRcon.status
             }
             e.DrawBackground();
             // Each coloured piece is drawn right after the one before it, its spaces included.
-            StringFormat format = new StringFormat(StringFormat.GenericTypographic);
-            format.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces | StringFormatFlags.NoWrap;
-            float x = e.Bounds.X;
-            float y = e.Bounds.Y + (e.Bounds.Height - this.Font.GetHeight(e.Graphics)) / 2;
-            foreach (OutputData od in extractColorsFromName(e.Item.Name, false))
+            using (StringFormat format = new StringFormat(StringFormat.GenericTypographic))
             {
-                using (Brush brush = new SolidBrush(od.Color))
-                    e.Graphics.DrawString(od.Text, this.Font, brush, x, y, format);
-                x += e.Graphics.MeasureString(od.Text, this.Font, e.Bounds.Width, format).Width;
+                format.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces | StringFormatFlags.NoWrap;
+                float x = e.Bounds.X;
+                float y = e.Bounds.Y + (e.Bounds.Height - this.Font.GetHeight(e.Graphics)) / 2;
+                foreach (OutputData od in extractColorsFromName(e.Item.Name, false))
+                {
+                    using (Brush brush = new SolidBrush(od.Color))
+                        e.Graphics.DrawString(od.Text, this.Font, brush, x, y, format);
+                    x += e.Graphics.MeasureString(od.Text, this.Font, e.Bounds.Width, format).Width;
+                }
             }
         }
 

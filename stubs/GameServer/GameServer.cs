@@ -89,13 +89,10 @@ namespace GameServerStub
                     while (start < packet.Length && (packet[start] == 0xFF || packet[start] == 0x02))
                         start++;
                     string text = Encoding.ASCII.GetString(packet, start, packet.Length - start).TrimEnd('\n', '\0');
-                    lock (this)
-                    {
-                        if (text == "getstatus")
-                            this.send(from, header + "statusResponse\n" + this.statusResponse());
-                        else if (text.StartsWith("rcon "))
-                            this.print(from, this.rcon(text.Substring(5)));
-                    }
+                    if (text == "getstatus")
+                        this.send(from, header + "statusResponse\n" + this.statusResponse());
+                    else if (text.StartsWith("rcon "))
+                        this.print(from, this.rcon(text.Substring(5)));
                 }
             }
             catch (Exception)
