@@ -98,8 +98,8 @@ namespace MeRcon
                 // Both logs are opened in append mode so sessions accumulate. If opening fails,
                 // the writers stay null and logging is skipped later.
                 var commandStream = new BufferedStream(new FileStream(logfile, FileMode.Append));
-                var debugStream = new BufferedStream(new FileStream(debugfile, FileMode.Append));
                 commandWriter = new StreamWriter(commandStream);
+                var debugStream = new BufferedStream(new FileStream(debugfile, FileMode.Append));
                 debugWriter = new StreamWriter(debugStream);
             }
             catch (Exception)
@@ -465,7 +465,7 @@ namespace MeRcon
         /// </summary>
         private void commandBox_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Return || e.KeyCode == Keys.ShiftKey || e.KeyCode == Keys.Back)
+            if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Delete || e.KeyCode == Keys.ShiftKey || e.KeyCode == Keys.Back)
                 return;
 
             // if the user first press Esc, then we undo the last text find.
@@ -558,9 +558,8 @@ namespace MeRcon
         /// </summary>
         private void saveText()
         {
-            // Append mode means each save writes the whole transcript again after what the file
-            // already holds.
-            Stream txtStream = (Stream)File.Open(this.saveFileDialog1.FileName, FileMode.Append);
+            // The file is written anew, as the overwrite prompt of Save as tells.
+            Stream txtStream = (Stream)File.Open(this.saveFileDialog1.FileName, FileMode.Create);
             using (StreamWriter txtWriter = new StreamWriter(txtStream))
             {
                 txtWriter.Write(this.richTextBox.Text);

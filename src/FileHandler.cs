@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Security.Cryptography;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
 
 namespace MeRcon
 {
@@ -25,8 +26,9 @@ namespace MeRcon
                     bf.Serialize(stream, obj);
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                MessageBox.Show("Could not save " + file + ":\n" + e.Message, "Error");
             }
         }
         /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
 using Microsoft.WindowsAPICodePack.Shell;
 using Microsoft.WindowsAPICodePack.Taskbar;
 
@@ -176,8 +177,7 @@ namespace MeRcon
         }
 
         /// <summary>
-        /// quick writes the file only. Errors are swallowed, so callers get no sign of a failed
-        /// save.
+        /// quick writes the file only. A failed save is shown to the user.
         /// </summary>
         public void saveServers(bool quick = false)
         {
@@ -186,18 +186,26 @@ namespace MeRcon
                 saveEncryptedFile(PreferencesHandler.getPreferences.ServersFile, servers);
                 if (!quick) saveTaskbarServers();
             }
-            catch (Exception) { }
+            catch (Exception e)
+            {
+                MessageBox.Show("Could not save " + PreferencesHandler.getPreferences.ServersFile + ":\n" + e.Message, "Error");
+            }
         }
 
         /// <summary>
-        /// If the file is missing or unreadable, the current in-memory list is kept and returned.
+        /// If the file is missing or unreadable, the current in-memory list is kept and returned;
+        /// an unreadable file is shown to the user, as the next save replaces it.
         /// </summary>
         public List<Server> loadServers()
         {
             if (File.Exists(PreferencesHandler.getPreferences.ServersFile))
             {
                 try { servers = (List<Server>)readEncryptedFile(PreferencesHandler.getPreferences.ServersFile); }
-                catch (Exception) { }
+                catch (Exception e)
+                {
+                    MessageBox.Show("Could not read " + PreferencesHandler.getPreferences.ServersFile + ":\n" + e.Message
+                        + "\n\nThe next save of the servers replaces it.", "Error");
+                }
             }
             return servers;
         }

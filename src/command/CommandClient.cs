@@ -65,6 +65,7 @@ namespace MeRcon.command
                 uc.Close();
                 uc = null;
             }
+            this.connected = false;
         }
 
         // This function runs every time server sends us data
@@ -80,20 +81,21 @@ namespace MeRcon.command
                 // command was sent last.
                 this.parser.parseOutput(receiveString, message.Command);
                 // Re-arms the receive so later packets are also read; if an exception is thrown,
-                // the loop stops.
+                // the loop stops until the next send connects again.
                 uc.BeginReceive(new AsyncCallback(ReceiveCallback), (UdpState)(ar.AsyncState));
             }
             catch (Exception e)
             {
+                this.connected = false;
                 commands.writeDebugToLog(e.ToString());
             }
         }
 
         public string sendCommandAndReceive()
         {
-            // if there is an error restart connection
+            // if there is an error restart connection, with no async receive to take the reply
             if (!this.connected || uc.Client == null)
-                this.makeConnection();
+                this.makeConnection(true);
             try
             {
                 // Reconnecting just above does not guarantee a client: if makeConnection failed,
@@ -173,7 +175,7 @@ namespace MeRcon.command
                 }
                 //Creates a UdpClient for reading incoming data.
                 if (uc == null)
-                    uc = new UdpClient();
+                    uc = new UdpClient(end.AddressFamily);
                 // Connecting the UDP socket fixes its default remote end, which is why Send is
                 // called without an endpoint.
                 uc.Connect(end);

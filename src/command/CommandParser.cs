@@ -93,9 +93,13 @@ namespace MeRcon.command
                 }
             }
             // If nothing was produced, for example only a partial line arrived, the generic
-            // formatter is used. It re-checks lastline.
+            // formatter is used. lastline already holds the chunk, so it gets nothing more.
             if (outputlist.Count == 0)
+            {
+                output = lastline;
+                lastline = null;
                 outputlist = outputCommand(output);
+            }
             return outputlist;
         }
 
@@ -108,7 +112,8 @@ namespace MeRcon.command
             {
                 if (i == 0 && lastline != null)
                 {
-                    output_lines[i] = lastline + output_lines[i];
+                    // A chunk that starts with a newline ends the held-back line.
+                    output_lines[i] = lastline + (output.StartsWith("\n") ? "\n" : "") + output_lines[i];
                     lastline = null;
                 }
                 if (i == output_lines.Length - 1 && !output.EndsWith("\n"))

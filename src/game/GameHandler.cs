@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
+using System.Windows.Forms;
 using MeRcon.util;
 
 namespace MeRcon.game
@@ -153,7 +154,11 @@ namespace MeRcon.game
             {
                 return (List<GamePath>)readFile(getAppPath() + "games.dat");
             }
-            catch (Exception) { }
+            catch (Exception e)
+            {
+                MessageBox.Show("Could not read " + getAppPath() + "games.dat:\n" + e.Message
+                    + "\n\nThe next save of the games replaces it.", "Error");
+            }
             return null;
         }
 

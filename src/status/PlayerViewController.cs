@@ -76,7 +76,7 @@ namespace MeRcon.status
 
                     int width = TextRenderer.MeasureText(newList[i].NameWithoutColors, listView.Font).Width;
                     if (width > nameColumnWidth)
-                        name = name.Substring(0, name.Length - (width - nameColumnWidth) / 6);
+                        name = name.Substring(0, Math.Max(0, name.Length - (width - nameColumnWidth) / 6));
 
                     if (oldList.Count > 0 && oldstatus.Settings.Mapname == s.Settings.Mapname)
                     {

@@ -170,7 +170,7 @@ namespace MeRcon.status
 
                 DateTime before = DateTime.Now;
                 byte[] receivebuffer;
-                using (var udpClient = new System.Net.Sockets.UdpClient())
+                using (var udpClient = new System.Net.Sockets.UdpClient(address.AddressFamily))
                 {
                     udpClient.Client.ReceiveTimeout = 1000; // setting a remotehost timeout value
                     udpClient.Send(buffer, buffer.Length, remoteClient);

@@ -66,6 +66,11 @@ namespace MeRcon.util
                     }
                 }
             }
+            catch (Exception)
+            {
+                // A file that cannot be fetched or read gives no version, and so the error code -1.
+                newVersion = null;
+            }
             finally
             {
                 if (reader != null)

@@ -61,11 +61,11 @@ namespace GameServerStub
         }
 
         /// <summary>
-        /// Listens on 127.0.0.1 at the port (0 takes a free one) until stop.
+        /// Listens on the address, 127.0.0.1 unless given, at the port (0 takes a free one) until stop.
         /// </summary>
-        public void start(int port)
+        public void start(int port, IPAddress address = null)
         {
-            this.udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, port));
+            this.udp = new UdpClient(new IPEndPoint(address ?? IPAddress.Loopback, port));
             Thread thread = new Thread(this.listen);
             thread.IsBackground = true;
             thread.Start();

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Text;
 using System.Windows.Forms;
 using GameServerStub;
@@ -130,6 +131,18 @@ namespace MeRcon.Tests
         }
 
         [Fact]
+        public void serverAtAnIPv6AddressAnswersStatusAndCommands()
+        {
+            GameServer ipv6 = new GameServer(Path.Combine(TestEnv.Stubs, "server.cfg"));
+            ipv6.start(0, IPAddress.IPv6Loopback);
+            Commands commands = TestEnv.connect("::1", ipv6.Port, "secret");
+            Assert.True(shows(commands, "map: mp_crash\n"));
+            Assert.True(TestEnv.waitFor(() => commands.Text.StartsWith("Commands - Stand-in Game 1.7 [3/18]")), commands.Text);
+            exit(commands);
+            ipv6.stop();
+        }
+
+        [Fact]
         public void wrongPasswordsReplyIsShown()
         {
             Commands commands = TestEnv.connect("127.0.0.1", this.server.Port, "wrong");
@@ -151,6 +164,24 @@ namespace MeRcon.Tests
             box.Select(box.Text.IndexOf("\"Sam\"") + 1, 3);
             Assert.Equal(Color.Red, box.SelectionColor);
             exit(commands);
+        }
+
+        [Fact]
+        public void punkBusterLineLongerThanTwoPacketsIsShownOnce()
+        {
+            string config = Path.Combine(TestEnv.AppPath, "long.cfg");
+            string name = new string('x', 2500);
+            File.WriteAllText(config, "set rcon_password \"secret\"\nplayer 1 50 " + name + "\n");
+            GameServer longname = new GameServer(config);
+            longname.start(0);
+            Commands commands = TestEnv.connect("127.0.0.1", longname.Port, "secret");
+            Assert.True(shows(commands, "\n\n"));
+            TestEnv.pause(1100);
+            type(commands, "pb_sv_plist");
+            Assert.True(shows(commands, "End of Player List (1 Players)\n"));
+            Assert.Contains("(W) \"" + name + "\"\nPunkBuster", transcript(commands).Text);
+            exit(commands);
+            longname.stop();
         }
 
         [Fact]
@@ -195,7 +226,7 @@ namespace MeRcon.Tests
         }
 
         [Fact]
-        public void unreachableServerIsSaidSoAndLoggedInTheDebugLog()
+        public void unreachableServerIsSaidSoLoggedAndAnswersOnceItIsUp()
         {
             int port = this.server.Port;
             this.server.stop();
@@ -203,6 +234,12 @@ namespace MeRcon.Tests
             ToolStripItem label = TestEnv.find<StatusStrip>(commands, "statusStrip1").Items[0];
             Assert.True(TestEnv.waitFor(() => label.Text == "127.0.0.1:" + port + " is currently unreachable"));
             Assert.Equal("Commands", commands.Text);
+
+            // The server comes up on that port, and the next command gets its reply.
+            this.server = new GameServer(Path.Combine(TestEnv.Stubs, "server.cfg"));
+            this.server.start(port);
+            type(commands, "sv_hostname");
+            Assert.True(shows(commands, "\"sv_hostname\" is:"));
             exit(commands);
             Assert.Contains("SocketException", File.ReadAllText(PreferencesHandler.getPreferences.DebugFile));
         }
@@ -219,7 +256,7 @@ namespace MeRcon.Tests
         }
     
         [Fact]
-        public void saveAsWritesTheTranscriptAndSaveWritesItAgain()
+        public void saveAsWritesTheTranscriptAndSaveReplacesIt()
         {
             Commands commands = open();
             string file = Path.Combine(TestEnv.AppPath, "transcript.log");
@@ -229,8 +266,10 @@ namespace MeRcon.Tests
             string text = transcript(commands).Text;
             Assert.Contains("> status\n\nmap: mp_crash\n", text);
             Assert.Equal(text, File.ReadAllText(file));
+            type(commands, "g_gametype");
+            Assert.True(shows(commands, "\"g_gametype\" is:"));
             TestEnv.menu(commands, "saveToolStripMenuItem").PerformClick();
-            Assert.Equal(text + text, File.ReadAllText(file));
+            Assert.Equal(transcript(commands).Text, File.ReadAllText(file));
             exit(commands);
         }
 

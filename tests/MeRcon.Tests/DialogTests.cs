@@ -40,6 +40,17 @@ namespace MeRcon.Tests
             Assert.Contains("'g_speed' has been removed from", Assert.Single(TestEnv.Messages));
             Assert.False(dialog.Visible);
             Assert.DoesNotContain("g_speed", new CmdHandler().getCommands);
+
+            // A commands file that cannot be written is said so.
+            string file = PreferencesHandler.getPreferences.CommandsFile;
+            PreferencesHandler.getPreferences.CommandsFile = Path.Combine(TestEnv.AppPath, "missing", "commands.dat");
+            dialog = new newAutoFill();
+            dialog.Show();
+            TestEnv.find<TextBox>(dialog, "autoFillBox").Text = "g_speed";
+            TestEnv.answer("OK", "No");
+            TestEnv.find<Button>(dialog, "addButton").PerformClick();
+            PreferencesHandler.getPreferences.CommandsFile = file;
+            Assert.StartsWith("Could not save " + Path.Combine(TestEnv.AppPath, "missing", "commands.dat"), TestEnv.Messages[0]);
         }
 
         [Fact]

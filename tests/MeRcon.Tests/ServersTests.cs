@@ -96,6 +96,17 @@ namespace MeRcon.Tests
         }
 
         [Fact]
+        public void unreadableServersFileIsSaidSo()
+        {
+            File.WriteAllText(PreferencesHandler.getPreferences.ServersFile, "not a servers file");
+            TestEnv.answer("OK");
+            new Servers().Dispose();
+            // Other windows opened after this test must not find the file.
+            File.Delete(PreferencesHandler.getPreferences.ServersFile);
+            Assert.StartsWith("Could not read " + PreferencesHandler.getPreferences.ServersFile, Assert.Single(TestEnv.Messages));
+        }
+
+        [Fact]
         public void serverListOpensOnTheDefaultServerAndCountsItsConnections()
         {
             ServerHandler handler = new ServerHandler();

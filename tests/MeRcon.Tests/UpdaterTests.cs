@@ -32,6 +32,7 @@ namespace MeRcon.Tests
             Assert.Equal(Environment.Is64BitOperatingSystem ? "http://updates.example/x64.zip" : "http://updates.example/x86.zip", url);
             Assert.Equal(0, check("MeRcon", build.ToString(), ref url));
             Assert.Equal(-1, check("OtherProgram", "99.0", ref url));
+            Assert.Equal(-1, check("MeRcon", "one", ref url));
         }
     }
 }
