@@ -30,8 +30,7 @@ namespace MeRcon.status
         {
             try
             {
-                string result;
-                result = sendQuery(ip, port, debugWriter);
+                string result = sendQuery(ip, port, debugWriter);
 
                 if (String.IsNullOrEmpty(result))
                     return;
@@ -43,10 +42,10 @@ namespace MeRcon.status
 
                 settings = getSettings(pieces);
 
-                string temp = pieces[pieces.Length - 1].Substring(2, pieces[pieces.Length - 1].Length - 2);
+                string playerData = pieces[pieces.Length - 1].Substring(2, pieces[pieces.Length - 1].Length - 2);
                 char[] split = {'\n'};
-                string[] temppp = temp.Split(split);
-                players = getPlayers(temppp);
+                string[] playerLines = playerData.Split(split);
+                players = getPlayers(playerLines);
             }
             catch (Exception e)
             {
@@ -116,24 +115,24 @@ namespace MeRcon.status
         /// <summary>
         /// Parses unparsed player data seperated by newlines into a list of players
         /// </summary>
-        /// <param name="tempp">Array of unparsed player data</param>
-        private List<Player> getPlayers(string[] tempp)
+        /// <param name="playerLines">Array of unparsed player data</param>
+        private List<Player> getPlayers(string[] playerLines)
         {
             List<Player> p = new List<Player>();
 
-            foreach (string t in tempp)
+            foreach (string t in playerLines)
             {
                 try
                 {
-                    Player pp = new Player();
+                    Player player = new Player();
                     string[] splitted = t.Split(' ');
 
                     // last line contains senseless information, so skip it
                     if (splitted.Length < 3) 
                         continue;
 
-                    pp.Score = Convert.ToInt32(splitted[0]);
-                    pp.Ping = Convert.ToInt32(splitted[1]);
+                    player.Score = Convert.ToInt32(splitted[0]);
+                    player.Ping = Convert.ToInt32(splitted[1]);
                     string name = "";
                     for (int i = 2; i < splitted.Length; i++)
                     {
@@ -141,9 +140,9 @@ namespace MeRcon.status
                         if (i + 1 < splitted.Length)
                             name += " ";
                     }
-                    pp.Name = name.Substring(1, name.Length - 2);
-                    pp.NameWithoutColors = Regex.Replace(pp.Name, Regex.Escape("^") + @"\d", "", RegexOptions.None);
-                    p.Add(pp);
+                    player.Name = name.Substring(1, name.Length - 2);
+                    player.NameWithoutColors = Regex.Replace(player.Name, Regex.Escape("^") + @"\d", "", RegexOptions.None);
+                    p.Add(player);
                 }
                 catch (FormatException) { }
             }
