@@ -84,7 +84,6 @@ namespace MeRcon
         private void loadPreferences()
         {
             // Load preferences
-            Preferences pref = PreferencesHandler.getPreferences;
             string logfile = PreferencesHandler.getPreferences.getLogFile(ip, port);
             string debugfile = PreferencesHandler.getPreferences.DebugFile;
             try
@@ -113,7 +112,7 @@ namespace MeRcon
         private void updateServerStatus(Status status)
         {
             // need to cache status to keep view consistent
-            Status _status = this.status;
+            Status oldstatus = this.status;
             if (status.isReachable)
             {
                 this.Text = formName + " - " + status.Settings.Gamename + " "
@@ -126,9 +125,9 @@ namespace MeRcon
             }
             else
             {
-                if (_status != null && _status.isReachable)
-                    this.Text = formName + " - " + _status.Settings.Gamename + " "
-                                + _status.Settings.Shortversion + " [" + _status.Players.Count + "/" + _status.Settings.Maxclients + "]";
+                if (oldstatus != null && oldstatus.isReachable)
+                    this.Text = formName + " - " + oldstatus.Settings.Gamename + " "
+                                + oldstatus.Settings.Shortversion + " [" + oldstatus.Players.Count + "/" + oldstatus.Settings.Maxclients + "]";
                 else
                     this.Text = formName;
 
@@ -142,7 +141,7 @@ namespace MeRcon
                 this.status = status;
                 // The join-game check runs on the first reachable status only. After that it is
                 // refreshed from the Games dialog.
-                if (_status == null)
+                if (oldstatus == null)
                     checkJoinGameSettings();
             }
 
@@ -559,7 +558,7 @@ namespace MeRcon
         private void saveText()
         {
             // The file is written anew, as the overwrite prompt of Save as tells.
-            Stream txtStream = (Stream)File.Open(this.saveFileDialog1.FileName, FileMode.Create);
+            Stream txtStream = File.Open(this.saveFileDialog1.FileName, FileMode.Create);
             using (StreamWriter txtWriter = new StreamWriter(txtStream))
             {
                 txtWriter.Write(this.richTextBox.Text);

@@ -86,9 +86,8 @@ namespace MeRcon
                 List<Server> all = servers.FindAll(x => x.isDefault);
                 foreach (Server other in all)
                 {
-                    s = other;
-                    if (s.Name != name)
-                        s.setDefault(false);
+                    if (other.Name != name)
+                        other.setDefault(false);
                 }
             }
             // The list is re-sorted and saved on every add or update.

@@ -82,7 +82,7 @@ namespace MeRcon.command
                 this.parser.parseOutput(receiveString, message.Command);
                 // Re-arms the receive so later packets are also read; if an exception is thrown,
                 // the loop stops until the next send connects again.
-                uc.BeginReceive(new AsyncCallback(ReceiveCallback), (UdpState)(ar.AsyncState));
+                uc.BeginReceive(new AsyncCallback(ReceiveCallback), ar.AsyncState);
             }
             catch (Exception e)
             {

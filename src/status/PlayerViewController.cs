@@ -74,9 +74,9 @@ namespace MeRcon.status
                     string score = newList[i].Score.ToString();
                     string name = newList[i].Name;
 
-                    int width = TextRenderer.MeasureText(newList[i].NameWithoutColors, listView.Font).Width;
-                    if (width > nameColumnWidth)
-                        name = name.Substring(0, Math.Max(0, name.Length - (width - nameColumnWidth) / 6));
+                    int textWidth = TextRenderer.MeasureText(newList[i].NameWithoutColors, listView.Font).Width;
+                    if (textWidth > nameColumnWidth)
+                        name = name.Substring(0, Math.Max(0, name.Length - (textWidth - nameColumnWidth) / 6));
 
                     if (oldList.Count > 0 && oldstatus.Settings.Mapname == s.Settings.Mapname)
                     {
